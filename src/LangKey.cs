@@ -1,0 +1,5 @@
+public enum LangKey
+{
+    bestScores,
+    shareText
+}

@@ -1,0 +1,8 @@
+public class MenuState : BaseState
+{
+    public void OnPlayClick()
+    {
+        GameManager.GoToState(global::GameManager.State.Game);
+        SoundManager.Play(SoundManager.Sounds.BtnPlay, false);
+    }
+}

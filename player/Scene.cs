@@ -26,11 +26,11 @@ public static class Scene
         var moon = moonObject.AddComponent<Moon>();
         Set(moon, "_image", moonObject.AddComponent<Image>());
 
-        var menuObject = Screen("Menu");
+        var menuObject = Hidden("Menu");
         gameManager.MenuState = menuObject.AddComponent<MenuState>();
         AddButton(menuObject, "Play", gameManager.MenuState.OnPlayClick);
 
-        var gameObject = Screen("Game");
+        var gameObject = Hidden("Game");
         var gameState = gameObject.AddComponent<GameState>();
         gameManager.GameState = gameState;
         Set(gameState, "_verse", AddText(gameObject, "Verse"));
@@ -56,7 +56,7 @@ public static class Scene
         Set(gameState, "_finger", finger);
         Set(gameState, "_moon", moon);
 
-        var explosionObject = Screen("Explosion");
+        var explosionObject = Hidden("Explosion");
         var explosion = explosionObject.AddComponent<Explosion>();
         var animator = explosionObject.AddComponent<Animator>();
         animator.AddEvent("ScreenExplosion", 0.5f, "OnAnimScreenFill");
@@ -66,7 +66,7 @@ public static class Scene
         Set(explosion, "_explosionAnimator", animator);
         Set(gameState, "_explosion", explosion);
 
-        var finishObject = Screen("Finish");
+        var finishObject = Hidden("Finish");
         var finish = finishObject.AddComponent<FinishState>();
         gameManager.FinishState = finish;
         Set(finish, "_bestScores", AddText(finishObject, "Best"));
@@ -83,9 +83,9 @@ public static class Scene
     }
 
     /// <summary>
-    /// Every screen starts hidden.
+    /// Every screen, and the explosion, starts hidden.
     /// </summary>
-    private static GameObject Screen(string name)
+    private static GameObject Hidden(string name)
     {
         var screen = new GameObject(name);
         screen.SetActive(false);

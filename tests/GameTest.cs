@@ -88,6 +88,7 @@ public abstract class GameTest
         Config.Load();
         Assert.True(SpinWait.SpinUntil(() => Printed().Split("Config file loaded!").Length > loaded, 5000));
         Environment.SetEnvironmentVariable("PARSE_CONFIG", null);
+        File.Delete(path);
     }
 
     protected void LoadDefaultConfig()

@@ -25,12 +25,13 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void ThePlayerRunsCommandsAndQuitsOnEscape()
+    public async Task ThePlayerRunsCommandsAndQuitsOnEscape()
     {
         Engine.Clear();
         Console.SetIn(new OpenInput("click Nothing\nclick Play\nkey Escape\n"));
 
-        Assert.True(Task.Run(Program.Main).Wait(10000));
+        var run = Task.Run(Program.Main);
+        Assert.Same(run, await Task.WhenAny(run, Task.Delay(10000)));
 
         string printed = Printed();
         Assert.Contains("-- 0.00 s\nMoon\nMenu/Play/Label: Play\n", printed);

@@ -41,13 +41,18 @@ public static class Program
             last = now;
             keys.Clear();
 
-            if (Texts() != shown) Console.Write(Screen());
+            string texts = Texts();
+            if (texts != shown) Console.Write(Screen());
+            shown = texts;
 
             // The end of the input quits once every command before it has had its frame.
             ended = commands.IsCompleted;
             string command;
-            while (commands.TryTake(out command)) Command(command, keys);
-            shown = Texts();
+            while (commands.TryTake(out command))
+            {
+                Command(command, keys);
+                shown = Texts();
+            }
 
             Thread.Sleep(1000 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 30));
         }

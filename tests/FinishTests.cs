@@ -14,8 +14,7 @@ public class FinishTests : GameTest
         Click("Play");
         string word = Line("Game/Verse").Substring("Game/Verse: ".Length);
 
-        Engine.Frame(Config.StartTime + 1);
-        Engine.Frame(1);
+        RunOutTheClock();
 
         Assert.Equal("Finish/Best: Рекорд: 3", Line("Finish/Best"));
         Assert.Equal("Finish/Scores: 0", Line("Finish/Scores"));
@@ -41,8 +40,7 @@ public class FinishTests : GameTest
         Assert.Equal("Game/Scores: 0", Line("Game/Scores"));
         Assert.Null(Line("Finish/Scores"));
 
-        Engine.Frame(Config.StartTime + 1);
-        Engine.Frame(1);
+        RunOutTheClock();
         Assert.NotNull(Line("Finish/SoundOff/Label"));
         Click("SoundOff");
         Assert.NotNull(Line("Finish/SoundOn/Label"));

@@ -72,6 +72,14 @@ public abstract class GameTest
     protected static void PlayToFinish()
     {
         Click("Play");
+        RunOutTheClock();
+    }
+
+    /// <summary>
+    /// Lets the round's time run out and the explosion play to the finish screen.
+    /// </summary>
+    protected static void RunOutTheClock()
+    {
         Engine.Frame(Config.StartTime + 1);
         Engine.Frame(1);
     }

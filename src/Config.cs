@@ -42,7 +42,7 @@ public class Config
             {
                 AdsDisabled = config.Get<bool>("AdsDisabled");
                 AdsCount = config.Get<int>("AdsCount");
-                VerseFinishedBonus = config.Get<int>("VerseFinishedBonus");
+                VerseFinishedBonus = config.Get<float>("VerseFinishedBonus");
             }
             catch (Exception)
             {

@@ -56,15 +56,15 @@ public class StartTests : GameTest
     {
         try
         {
-            LoadConfig("{\"AdsDisabled\": true, \"AdsCount\": 2, \"VerseFinishedBonus\": 7}");
+            LoadConfig("{\"AdsDisabled\": true, \"AdsCount\": 2, \"VerseFinishedBonus\": 7.5}");
             Assert.True(Config.AdsDisabled);
             Assert.Equal(2, Config.AdsCount);
-            Assert.Equal(7f, Config.VerseFinishedBonus);
+            Assert.Equal(7.5f, Config.VerseFinishedBonus);
 
             LoadConfig("{\"AdsDisabled\": false, \"AdsCount\": \"3\", \"VerseFinishedBonus\": 9}");
             Assert.False(Config.AdsDisabled);
             Assert.Equal(2, Config.AdsCount);
-            Assert.Equal(7f, Config.VerseFinishedBonus);
+            Assert.Equal(7.5f, Config.VerseFinishedBonus);
 
             // No file: the values stay and the game starts.
             Environment.SetEnvironmentVariable("PARSE_CONFIG", "no-such-file.json");

@@ -68,6 +68,7 @@ public class GameState : BaseState
         _points = 0;
         _remainTime = Config.StartTime;
         NextVerse();
+        Show();
         for (int i = 0; i < _lines.Length; i++)
         {
             if (_lines[i].Count > 0 && _lines[i][0] == 0) _finger.Play((Dir)i);
@@ -136,7 +137,6 @@ public class GameState : BaseState
         {
             _lines[Random.Range(0, _lines.Length)].Add(i);
         }
-        Show();
     }
 
     private void Show()

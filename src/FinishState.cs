@@ -82,13 +82,13 @@ public class FinishState : BaseState
 
     public void OnMenuClick()
     {
-        GameManager.GoToState(global::GameManager.State.Menu);
+        GameManager.GoToState(GameManager.State.Menu);
         SoundManager.Play(SoundManager.Sounds.BtnMenu, false);
     }
 
     public void OnRestartClick()
     {
-        GameManager.GoToState(global::GameManager.State.Game);
+        GameManager.GoToState(GameManager.State.Game);
         _moon.SetWhite();
         SoundManager.Play(SoundManager.Sounds.BtnRestart, false);
     }

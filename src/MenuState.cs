@@ -2,7 +2,7 @@ public class MenuState : BaseState
 {
     public void OnPlayClick()
     {
-        GameManager.GoToState(global::GameManager.State.Game);
+        GameManager.GoToState(GameManager.State.Game);
         SoundManager.Play(SoundManager.Sounds.BtnPlay, false);
     }
 }

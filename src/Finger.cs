@@ -60,11 +60,9 @@ public class Finger : MonoBehaviour
                 k = interpolateTime / _speed;
             }
 
-            var delta = (_startPosition - _centerPosition);
-            var anchoredPosition = _imageRectTransform.anchoredPosition;
+            var delta = _startPosition - _centerPosition;
             // With start (-200, 74) and k = 0.5 the finger sits at (-100, 74).
-            anchoredPosition = _startPosition - (delta * k);
-            _imageRectTransform.anchoredPosition = anchoredPosition;
+            _imageRectTransform.anchoredPosition = _startPosition - (delta * k);
         }
         else if(_lastTime < _speed + _waitTime*2)
         {

@@ -12,7 +12,7 @@ public class FinishTests : GameTest
         PlayerPrefs.SetInt("best", 3);
         Engine.Frame(0);
         Click("Play");
-        string word = Line("Game/Verse").Substring("Game/Verse: ".Length);
+        string word = Verse();
 
         RunOutTheClock();
 

@@ -44,6 +44,11 @@ public abstract class GameTest
         return Program.Screen().Split('\n').FirstOrDefault(l => l == path || l.StartsWith(path + ":") || l.StartsWith(path + " "));
     }
 
+    protected static string Verse()
+    {
+        return Line("Game/Verse").Substring("Game/Verse: ".Length);
+    }
+
     protected static string Front(string dir)
     {
         var line = Line("Game/" + dir + "0/Letter");

@@ -12,11 +12,6 @@ public class RoundTests : GameTest
         Click("Play");
     }
 
-    private string Verse()
-    {
-        return Line("Game/Verse").Substring("Game/Verse: ".Length);
-    }
-
     private int Points()
     {
         return int.Parse(Line("Game/Scores").Substring("Game/Scores: ".Length));
